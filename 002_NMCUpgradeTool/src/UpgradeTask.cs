@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Threading;
 using System.Windows.Forms;
+using SearchAPI;
 
 namespace NMCUpgradeTool
 {
