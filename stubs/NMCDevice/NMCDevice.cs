@@ -54,7 +54,7 @@ namespace NMCDevice
                     string request = Encoding.ASCII.GetString(udp.Receive(ref from));
                     if (request.Contains("<SCAN_REQUEST/>"))
                     {
-                        byte[] reply = Encoding.ASCII.GetBytes("<SCAN_RESPONSE macAddress=\"" + macAddress + "\" version=\"" + version + "\"/>");
+                        byte[] reply = Encoding.ASCII.GetBytes("<SCAN_RESPONSE macAddress=\"" + macAddress + "\"/>");
                         udp.Send(reply, reply.Length, from);
                     }
                 }
