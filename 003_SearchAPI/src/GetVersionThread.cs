@@ -34,7 +34,10 @@ namespace SearchAPI {
             running = true;
             while (running) {
                 if (ipList.Count > 0) {
-                    string ip = ipList[0].ToString();
+                    string ip;
+                    lock (ipList) {
+                        ip = ipList[0].ToString();
+                    }
                     for (int i = 0; i < 2; i++) {
                         string ver = HttpAPI.UpgradeAPI.getVersion(ip);
                         if (!string.IsNullOrEmpty(ver)) {
@@ -51,7 +54,9 @@ namespace SearchAPI {
 
                     // The head entry is removed whether or not a version was found, so an
                     // unreachable device never blocks the queue.
-                    ipList.RemoveAt(0);
+                    lock (ipList) {
+                        ipList.RemoveAt(0);
+                    }
                 }
                 Thread.Sleep(200);
             }

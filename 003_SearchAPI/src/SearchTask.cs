@@ -97,9 +97,7 @@ namespace SearchAPI {
                 UDPListener listener = new UDPListener();
                 listener.setSearchTask(this);
                 searchUDP.addSearchUDPListener(listener);
-                // processUDP closes the socket when sending ends, which also stops the receiver.
-                // Later replies come only from the wait below, which keeps the process alive
-                // rather than listening.
+                // The socket stays open, and the receiver listening, through the waits below.
                 processUDP(searchUDP);
             }
             catch (Exception e) {
@@ -121,6 +119,7 @@ namespace SearchAPI {
                 Thread.Sleep((int)UDP_DELAY);
                 updateProgressBar(UDP_DELAY);
             }
+            searchUDP.close();
 
             //最多等待30秒
             for (int i = 0; i < 30; i++) {
@@ -146,13 +145,15 @@ namespace SearchAPI {
         }
 
         private void updateProgressBar(long milliSec) {
-            counter.add(milliSec);
-            sdata.IpPercent = counter.getPercent();
+            lock (sdata) {
+                counter.add(milliSec);
+                sdata.IpPercent = counter.getPercent();
 
-            try {
-                service.getSearchIO().writeSendMes(sdata);
-            }
-            catch (Exception) {
+                try {
+                    service.getSearchIO().writeSendMes(sdata);
+                }
+                catch (Exception) {
+                }
             }
         }
 
@@ -171,12 +172,14 @@ namespace SearchAPI {
         }
 
         private void updateReceiveMes() {
-            sdata.DeviceNum++;
-            try {
-                service.getSearchIO().writeReceiveMes(sdata);
-            }
-            catch (Exception e) {
-                Console.WriteLine("SearchTask : updateReceiveMes() : exception=" + e.Message);
+            lock (sdata) {
+                sdata.DeviceNum++;
+                try {
+                    service.getSearchIO().writeReceiveMes(sdata);
+                }
+                catch (Exception e) {
+                    Console.WriteLine("SearchTask : updateReceiveMes() : exception=" + e.Message);
+                }
             }
         }
 
@@ -187,9 +190,6 @@ namespace SearchAPI {
             }
             catch (Exception e) {
                 Console.WriteLine("SearchTask : processUDP() : exception=" + e.Message);
-            }
-            finally {
-                searchUDP.close();
             }
             return false;
         }
