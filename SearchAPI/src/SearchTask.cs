@@ -78,9 +78,6 @@ namespace SearchAPI {
             if (!sdata.validIP())
                 return;
 
-            // Fixed wait for replies after sending; it becomes 10 one-second steps below.
-            long SearchTimes = RECEIVE_DELAY;
-
             try {
                 DeviceBuffer.instance().clear();
                 IRangeIP ips = new RangeIPv4(sdata.StartIP, sdata.EndIP);
@@ -104,7 +101,8 @@ namespace SearchAPI {
                 Console.WriteLine("SearchTask : runSearch() : exception=" + e.Message);
             }
 
-            int seconds = (int)(SearchTimes / 1000);
+            // Fixed wait for replies after sending, in 10 one-second steps.
+            int seconds = (int)(RECEIVE_DELAY / 1000);
             for (int i = 0; i < seconds; i++) {
                 if (stopByClient) {
                     break;
@@ -136,8 +134,8 @@ namespace SearchAPI {
                 //update Devices
                 service.getDeviceIO().updateDevices(DeviceBuffer.instance());
 
-                int ms = (int)ADD_REAL_DELAY / 1000;
-                for (int i = 0; i < ms; i++) {
+                int addSeconds = (int)ADD_REAL_DELAY / 1000;
+                for (int i = 0; i < addSeconds; i++) {
                     Thread.Sleep(1000);
                     updateProgressBar(1000);
                 }

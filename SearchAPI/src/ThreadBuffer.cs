@@ -77,7 +77,7 @@ namespace SearchAPI {
                 }
             }
             catch (Exception e) {
-                Console.WriteLine("ThradBuffer : runOne() : getSearchMes exception=" + e.StackTrace);
+                Console.WriteLine("ThreadBuffer : runOne() : getSearchMes exception=" + e.StackTrace);
             }
         }
     }
