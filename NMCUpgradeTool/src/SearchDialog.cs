@@ -311,11 +311,10 @@ namespace NMCUpgradeTool
         private bool enableClose = true;
 
         [DllImport("user32.dll")]
-        private static extern int EnableMenuItem(IntPtr tMenu, int targetItem, int targetStatus);
+        private static extern int EnableMenuItem(IntPtr hMenu, int uIDEnableItem, int uEnable);
 
         [DllImport("user32.dll")]
-        private static extern IntPtr GetSystemMenu(IntPtr HWNDValue,
-                                                       bool Revert);
+        private static extern IntPtr GetSystemMenu(IntPtr hWnd, bool bRevert);
 
         /// <summary>
         /// Reading Handle creates the window handle if it does not exist yet. GetSystemMenu with
@@ -324,15 +323,13 @@ namespace NMCUpgradeTool
         /// </summary>
         public void EnableCloseButton()
         {
-            IntPtr hMenu;
-            hMenu = GetSystemMenu(this.Handle, false);
+            IntPtr hMenu = GetSystemMenu(this.Handle, false);
             EnableMenuItem(hMenu, SC_CLOSE, MF_ENABLED);
         }
 
         public void DisableCloseButton()
         {
-            IntPtr hMenu;
-            hMenu = GetSystemMenu(this.Handle, false);
+            IntPtr hMenu = GetSystemMenu(this.Handle, false);
             EnableMenuItem(hMenu, SC_CLOSE, MF_GRAYED);
         }
 
@@ -393,11 +390,11 @@ namespace NMCUpgradeTool
 
     /// <summary>
     /// This is the SearchAPI side of the dialog. Progress, counts and completion flags written by
-    /// the search are copied into sdata1, and Cancel flows back through readCancel.
+    /// the search are copied into searchData, and Cancel flows back through readCancel.
     /// </summary>
     class SearchImpl : ISearch
     {
-        private SearchData sdata1 = DataBuffer.getSearchData();
+        private SearchData searchData = DataBuffer.getSearchData();
 
         /// <summary>
         /// Each call copies the current DataBuffer contents, including the StartIP and EndIP set by
@@ -410,7 +407,7 @@ namespace NMCUpgradeTool
 
         override public void readCancel(SearchData sdata)
         {
-            sdata.Cancel = sdata1.Cancel;
+            sdata.Cancel = searchData.Cancel;
         }
 
         override public bool writeSearchData(SearchData sdata)
@@ -425,20 +422,20 @@ namespace NMCUpgradeTool
 
         override public void writeComplete(SearchData sdata)
         {
-            sdata1.Complete = sdata.Complete;
-            sdata1.Cancel = sdata.Cancel;
-            sdata1.Running = sdata.Running;
+            searchData.Complete = sdata.Complete;
+            searchData.Cancel = sdata.Cancel;
+            searchData.Running = sdata.Running;
         }
 
         override public void writeSendMes(SearchData sdata)
         {
-            sdata1.IpPercent = sdata.IpPercent;
-            sdata1.IpNum = sdata.IpNum;
+            searchData.IpPercent = sdata.IpPercent;
+            searchData.IpNum = sdata.IpNum;
         }
 
         override public void writeReceiveMes(SearchData sdata)
         {
-            sdata1.DeviceNum = sdata.DeviceNum;
+            searchData.DeviceNum = sdata.DeviceNum;
         }
     }
 }

@@ -35,7 +35,7 @@ namespace NMCUpgradeTool
             }
 
             int sum = devices.Count;
-            for (int sec = 0; sec < 100; sec++)
+            for (int poll = 0; poll < 100; poll++)
             {
                 int threadcnt = 0;
                 foreach (UpgradeThread thrInfo in threadInfos)
@@ -49,10 +49,10 @@ namespace NMCUpgradeTool
                 // example, 1 of 4 done at poll 10 gives 25, and 0 of 4 at poll 30 gives 30. An
                 // empty devices list makes sum zero, and this division throws.
                 int i = threadcnt * 100 / sum;
-                if (i < sec)
+                if (i < poll)
                 {
                     // keep the bar advancing by at least one step per poll
-                    i = sec;
+                    i = poll;
                 }
                 form.setProgressBarValue(i);
                 if (threadcnt == sum)
